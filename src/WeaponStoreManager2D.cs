@@ -113,6 +113,7 @@ public class WeaponStoreManager2D : MonoBehaviour {
         switch (GameConfiguration.GetStringGameKeyValue(GameConfiguration.selectedLastWeaponTypeKey))
         {
             case "SideArms":
+            default:
                 OnChangeWeaponsPanel(WeaponType2D.SideArms, btn_Pistol);
                 InitWeapon(GetWeapon(0));
                 break;
@@ -172,6 +173,7 @@ public class WeaponStoreManager2D : MonoBehaviour {
             GameConfiguration.SetIntegerGameKeyValue(GameConfiguration.gameCashKey, currentCash);
             GameConfiguration.SetIntegerGameKeyValue(GameConfiguration.selectedWeapon, currentWeapon.GetWeaponIndex());
             InitWeapon(currentWeapon);
+            FindObjectOfType<UITopBar>().InitCashInHand();
         }
 
         else
@@ -264,8 +266,8 @@ public class WeaponStoreManager2D : MonoBehaviour {
         {
             GameConfiguration.SetIntegerGameKeyValue(item.GetWeaponName(), 1);
         }
-        // Init resets currentWeapon to the saved category's default weapon when the category
-        // matches. The next line then redraws that weapon now that it is unlocked.
+        // Init resets currentWeapon to the saved category's default weapon, or to SideArms' when
+        // none is saved. The next line then redraws that weapon now that it is unlocked.
         Init();
         InitWeapon(currentWeapon);
         InitWeaponsTypeButtonArray();

@@ -1,0 +1,8 @@
+public enum UIScreenType
+{
+    MainMenu,
+    LevelSelection,
+    Setting,
+    Store,
+    Loading
+}

@@ -1,0 +1,6 @@
+public enum WeaponType2D
+{
+    SideArms,
+    Assault,
+    Sniper
+}
