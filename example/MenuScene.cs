@@ -23,7 +23,7 @@ public static class MenuScene
         return gameObject.AddComponent<Button>();
     }
 
-    static T MakeText<T>(string name, Transform parent) where T : Component
+    static T Make<T>(string name, Transform parent) where T : Component
     {
         return Make(name, parent).AddComponent<T>();
     }
@@ -85,10 +85,10 @@ public static class MenuScene
             .Select((type, index) => new WeaponStoreManager2D.WeaponShowCaseAttributes { type = type, index = index }).ToArray();
         storeScreen.OnShow.AddListener(Add<WeaponStoreManager2D>(store.gameObject, "btn_Back", MakeButton("Back", store), "btn_Next", MakeButton("Next", store),
             "btn_Purchase", MakeButton("Purchase", store), "btn_UnLocKAll", MakeButton("Unlock All", store), "btn_Pistol", MakeButton("Pistol", store),
-            "btn_Assault", MakeButton("Assault", store), "btn_Sniper", MakeButton("Sniper", store), "sldr_Accuracy", MakeText<Slider>("Accuracy", store),
-            "sldr_Damge", MakeText<Slider>("Damage", store), "sldr_Range", MakeText<Slider>("Range", store),
-            "img_SelectedWeapon", MakeText<Image>("Selected Weapon", store), "img_Locked", MakeText<Image>("Locked", store),
-            "txt_WeaponName", MakeText<Text>("Weapon Name", store), "txt_weaponPrice", MakeText<Text>("Price", store),
+            "btn_Assault", MakeButton("Assault", store), "btn_Sniper", MakeButton("Sniper", store), "sldr_Accuracy", Make<Slider>("Accuracy", store),
+            "sldr_Damge", Make<Slider>("Damage", store), "sldr_Range", Make<Slider>("Range", store),
+            "img_SelectedWeapon", Make<Image>("Selected Weapon", store), "img_Locked", Make<Image>("Locked", store),
+            "txt_WeaponName", Make<Text>("Weapon Name", store), "txt_weaponPrice", Make<Text>("Price", store),
             "spr_SelectedBox", new Sprite(new Rect(200, 60)), "spr_UnSelectedBox", new Sprite(new Rect(200, 60)),
             "weaponsShowCase", showCases, "weaponShowCaseAttributes", showCaseAttributes).Init);
         // index, name, price (0: free), sprite size, accuracy, damage, range
@@ -104,15 +104,15 @@ public static class MenuScene
         GameObject popup = Make("Popup", root);
         Button[] popupButtons = { MakeButton("Popup Button 1", popup.transform), MakeButton("Popup Button 2", popup.transform) };
         foreach (Button button in popupButtons)
-            MakeText<Text>("Label", button.transform);
-        Add<UIPopup>(popup, "txt_Title", MakeText<Text>("Title", popup.transform), "txt_Description", MakeText<Text>("Description", popup.transform), "buttons", popupButtons);
+            Make<Text>("Label", button.transform);
+        Add<UIPopup>(popup, "txt_Title", Make<Text>("Title", popup.transform), "txt_Description", Make<Text>("Description", popup.transform), "buttons", popupButtons);
         popup.SetActive(false);
 
         Transform topBar = Make("TopBar", root).transform;
         GameObject particles = Make("Cash Particles", topBar);
         particles.AddComponent<AudioSource>();
         Add<UITopBar>(topBar.gameObject, "btn_Store", MakeButton("Store", topBar), "btn_FreeCash", MakeButton("Free Cash", topBar),
-            "txt_CashInHand", MakeText<Text>("Cash", topBar), "spendCurrenyParticles", particles.AddComponent<ParticleSystem>());
+            "txt_CashInHand", Make<Text>("Cash", topBar), "spendCurrenyParticles", particles.AddComponent<ParticleSystem>());
 
         new GameObject("IntegrationManager").AddComponent<IntegrationManager>();
         new GameObject("RateUS_Popup").AddComponent<RateUS_Popup>();

@@ -32,7 +32,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        bool destroyed;
+        internal bool destroyed;
         internal override bool ended => destroyed;
         public string name;
         public bool activeSelf { get; private set; } = true;
@@ -70,12 +70,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) { return scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
-
-        internal static void EndAll()
-        {
-            scene.ForEach(g => g.destroyed = true);
-            scene.Clear();
-        }
     }
 
     public class Component : Object
@@ -145,7 +139,11 @@ namespace UnityEngine
                 Call(behaviour, "Update");
         }
 
-        public static void EndScene() { GameObject.EndAll(); }
+        public static void EndScene()
+        {
+            GameObject.scene.ForEach(g => g.destroyed = true);
+            GameObject.scene.Clear();
+        }
 
         static void Call(MonoBehaviour behaviour, string message)
         {
