@@ -53,7 +53,7 @@ public static class MenuScene
     static void Weapon(GameObject showCase, int index, string name, int price, float width, float height, float accuracy, float damage, float range)
     {
         Button button = MakeButton(name, showCase.transform);
-        Make("Tint", button.transform).AddComponent<Image>();
+        Make<Image>("Tint", button.transform);
         GameObject lockIcon = Make("Lock", button.transform);
         lockIcon.SetActive(price > 0);
         Add<WeaponItem2D>(button.gameObject, "weaponIndex", index, "weaponName", name, "weaponPrice", price, "weaponInAppPrice", "$0.99",
